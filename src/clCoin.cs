@@ -152,6 +152,7 @@ public class clCoin : clEnemyBase
 		locatorParticle[activeMeshObjectIndex].SetActive(false);
 		
 		if (!jumper.willDie) {
+			clGameData.pProperties.pTokens++;
 		}
 	}
 	

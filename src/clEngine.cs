@@ -262,6 +262,7 @@ public class clEngine : MonoBehaviour
 
     public void NTF_SKIP_TUTORIAL()
     {
+        clGameRefs.pGameManager.mEventTutorialEnd();
     }
 
 

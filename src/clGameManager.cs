@@ -364,8 +364,9 @@ public class clGameManager : MonoBehaviour {
     }
     
     public void  mEventBtPlayAgain() {
-        // Cleared so the replay after the tutorial runs in pattern mode.
+        // Both cleared so the replay after the tutorial runs in pattern mode and ends as a normal run.
         clEngine.tutorialModeActive = false;
+        pTutorial = false;
 		pResetGame = enResetGame.FadeOut;
 		pResetTarget = enResetGame.PlayLevel;
 		pPrgCtrl = enPrgCtrl.Reset;

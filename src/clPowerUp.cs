@@ -194,6 +194,7 @@ public class clPowerUp : clEnemyBase
 	{
 		if(jumper.willDie == false)
 		{
+			clGameRefs.pShop.mIncProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, (powerupType == cPOWERUP_TYPE_MACHINE_GUN_AMMO) ? clCategoryConsumablesDefs.cSHOP_PRODUCT_MACHINEGUN_AMMO : (powerupType == cPOWERUP_TYPE_SHOTGUN_AMMO) ? clCategoryConsumablesDefs.cSHOP_PRODUCT_SHOTGUN_AMMO : clCategoryConsumablesDefs.cSHOP_PRODUCT_PISTOL_AMMO);
 		}
 	}
 	

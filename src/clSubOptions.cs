@@ -141,6 +141,7 @@ public class clSubOptions : clSubMenu{
 		pCheatCount = 0;
 
 		txtCopyright.text = "copyright (c) 2017 Example Studio (v1.0.0)";
+		UpdateMenuLanguage();
 
 		SetSfxState();
 
@@ -390,6 +391,7 @@ public class clSubOptions : clSubMenu{
 	{
         bool tState = !clGameRefs.pProfileManager.mGetHighQuality();
         clGameRefs.pProfileManager.mSetHighQuality(tState);
+        clQualityManager.UpdateQualityToProfiles();
         SetQualityState();
 	}
 }

@@ -17,6 +17,7 @@ public class clSubTutorial : clSubMenu
 
     public override void SpringInComponents()
     {
+        isDone = false;
         // Spring Main Pivot
         pMainPivot.SpringToShowingPosition();
     }
@@ -46,8 +47,8 @@ public class clSubTutorial : clSubMenu
 
     public void NTF_GO_GAME_BTN()
     {
-        // Guards against repeated presses, so the game is started only once per scene load; isDone
-        // is reset only in Start.
+        // Guards against repeated presses, so the game is started only once each time the menu
+        // springs in, where isDone is reset.
         if (isDone)
             return;
 
