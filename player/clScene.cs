@@ -84,9 +84,12 @@ public static class clScene
 		lMenu.pMainPivot = mPivot(lMenu);
 		Transform p = lMenu.pMainPivot.transform;
 		lMenu.txtTitle = mText("Title", p, new Vector3(0, 4f, 0));
-		lMenu.txtScore = mText("Score", p, new Vector3(0, 2.6f, 0));
-		lMenu.txtBest = mText("Best", p, new Vector3(0, 1.6f, 0));
-		lMenu.txtTokens = mText("Tokens", p, new Vector3(0, 0.6f, 0));
+		mText("ScoreLabel", p, new Vector3(-1.4f, 2.6f, 0)).text = clLocStrings.cLST_SUB_GAME_OVER_DESC_SCORE[0];
+		lMenu.txtScore = mText("Score", p, new Vector3(1.4f, 2.6f, 0));
+		mText("BestLabel", p, new Vector3(-1.4f, 1.6f, 0)).text = clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST[0];
+		lMenu.txtBest = mText("Best", p, new Vector3(1.4f, 1.6f, 0));
+		mText("TokensLabel", p, new Vector3(-1.4f, 0.6f, 0)).text = "tokens";
+		lMenu.txtTokens = mText("Tokens", p, new Vector3(1.4f, 0.6f, 0));
 		mButton("Retry", p, new Vector3(0, -1f, 0), "NTF_RETRY_BTN");
 		mButton("Menu", p, new Vector3(-1.6f, -2.5f, 0), "NTF_GO_MENU_BTN");
 		mButton("Shop", p, new Vector3(1.6f, -2.5f, 0), "NTF_SHOP_BTN");
