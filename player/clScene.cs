@@ -235,7 +235,8 @@ public static class clScene
 		GameObject lHud = mObject("HUD", lRoot.transform, Vector3.zero);
 		lEngine.maestro.metersPivot = mObject("MetersPivot", lHud.transform, new Vector3(0, 4.4f, 0)).AddComponent<clMenuPositionComponent>();
 		lEngine.maestro.txtMeters = mText("Meters", lEngine.maestro.metersPivot.transform, Vector3.zero);
-		mButton("Pause", lHud.transform, new Vector3(3f, 4.6f, 0), "NTF_PAUSE");
+		// The pause button goes with the meters: hidden in the tutorial and once the runner dies.
+		mButton("Pause", lEngine.maestro.metersPivot.transform, new Vector3(3f, 0.2f, 0), "NTF_PAUSE");
 
 		lEngine.enemyFactory = mObject("Factory", lRoot.transform, new Vector3(1000, 0, 0)).AddComponent<clEnemyFactory>();
 		Transform f = lEngine.enemyFactory.transform;

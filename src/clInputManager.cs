@@ -12,8 +12,9 @@ public class clInputManager : MonoBehaviour
 
     public void Process()
     {
-        // The game manager observes NTF_PAUSE.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // The game manager observes NTF_PAUSE. Only a running run pauses: not the tutorial, whose
+        // menu the pause menu would replace, nor a run that has ended.
+        if (Input.GetKeyDown(KeyCode.Escape) && clGameData.pGame.pRunning && !clEngine.tutorialModeActive)
         {
             clNotificationCenter.PostNotification(this, "NTF_PAUSE");
         }
