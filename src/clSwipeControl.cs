@@ -188,9 +188,9 @@ public class clSwipeControl : MonoBehaviour {
 		if(blocks.Count > 0){
 			if(hintMaxIndex > 0){
 				if (verticalControl) {
-					cursorMin = -(offset2 + advance2 * (hintMaxIndex >= blocks.Count - 1 ? blocks.Count : hintMaxIndex + 1));
+					cursorMin = advance2 * (hintMaxIndex >= blocks.Count - 1 ? blocks.Count - 1 : hintMaxIndex);
 				} else {
-					cursorMin = -(offset - advance * (hintMaxIndex >= blocks.Count - 1 ? blocks.Count : hintMaxIndex + 1));
+					cursorMin = -advance * (hintMaxIndex >= blocks.Count - 1 ? blocks.Count - 1 : hintMaxIndex);
 				}
 			} else {
 				cursorMin = (verticalControl ? -(offset2 + advance2) : -(offset - advance));
