@@ -9,8 +9,6 @@ public class clInterpolator
 	public float currentIntepolationValue;
 
 	private float pTime;
-	private float pA;
-	private float pB;
 	private bool pLoop;
 	private bool pRunning;
 
@@ -21,11 +19,12 @@ public class clInterpolator
 		reset();
 	}
 
+	/// <summary>
+	/// Only the time is used: the value always runs from 0 to 1.
+	/// </summary>
 	public void updateParameters(float aTime, float aA, float aB)
 	{
-		pTime	= aTime;
-		pA		= aA;
-		pB		= aB;
+		pTime = aTime;
 	}
 
 	public void start()

@@ -105,7 +105,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	public sealed class BoxCollider : Collider
@@ -118,7 +117,7 @@ namespace UnityEngine
 
 	public sealed class BoxCollider2D : Collider2D
 	{
-		public Vector2 size { get; set; } = Vector2.one;
+		public Vector2 size { get; set; } = new Vector2(1f, 1f);
 		public Vector2 offset { get; set; }
 	}
 }

@@ -67,18 +67,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T own = GetComponent<T>();
-			if (own != null) return own;
-			foreach (Transform child in transform)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type)

@@ -32,8 +32,6 @@ namespace UnityEngine
 			return EngineHost.Clone(original);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
 		public static void Destroy(Object obj, float t = 0f) { EngineHost.ScheduleDestroy(obj, t); }
 
 		public static void DestroyObject(Object obj, float t = 0f) { EngineHost.ScheduleDestroy(obj, t); }

@@ -15,7 +15,7 @@ namespace UnityEngine
 
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
+		internal static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
 		// Degrees; applied Z first, then X, then Y (q = qy * qx * qz), as the engine does.
 		public static Quaternion Euler(float x, float y, float z)
@@ -78,7 +78,7 @@ namespace UnityEngine
 				v.z + q.w * tz + (q.x * ty - q.y * tx));
 		}
 
-		public static Quaternion Inverse(Quaternion q)
+		internal static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);

@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal static void Reset() { sGen = new global::System.Random(); }
 
 		// 0..1, both ends included.
-		public static float value => sGen.Next(0, 16777217) / 16777216f;
+		static float value => sGen.Next(0, 16777217) / 16777216f;
 
 		// max excluded; min when max <= min.
 		public static int Range(int min, int max) => max <= min ? min : sGen.Next(min, max);

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
+		internal static float unscaledTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
 
@@ -38,7 +38,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -49,24 +48,21 @@ namespace UnityEngine
 	public static class Input
 	{
 		static Touch[] pTouches = new Touch[0];
-		static bool pFire1;
 		static readonly HashSet<KeyCode> pKeysDown = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return pTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])pTouches.Clone(); } }
-		public static Vector3 mousePosition { get; private set; }
+		/// <summary>A touch device: no mouse, so Fire1 is never held.</summary>
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		public static Touch GetTouch(int index) { return pTouches[index]; }
 
-		public static bool GetButton(string buttonName) { return buttonName == "Fire1" && pFire1; }
+		public static bool GetButton(string buttonName) { return false; }
 
 		public static bool GetKeyDown(KeyCode key) { return pKeysDown.Contains(key); }
 
 		/// <summary>Host: the touches held in the frames to come (none to release them all).</summary>
 		public static void SetTouches(params Touch[] aTouches) { pTouches = aTouches; }
-
-		/// <summary>Host: the mouse, with its Fire1 button held or not.</summary>
-		public static void SetMouse(Vector3 aPosition, bool aHeld) { mousePosition = aPosition; pFire1 = aHeld; }
 
 		/// <summary>Host: a key that goes down in the next frame only.</summary>
 		public static void PressKey(KeyCode aKey) { pKeysDown.Add(aKey); }
@@ -76,8 +72,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			pTouches = new Touch[0];
-			pFire1 = false;
-			mousePosition = Vector3.zero;
 			pKeysDown.Clear();
 		}
 	}

@@ -57,10 +57,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return pChildren.Count; } }
-
-		public Transform GetChild(int index) { return pChildren[index]; }
-
 		public Vector3 TransformPoint(Vector3 aPoint)
 		{
 			return position + rotation * Mul(lossyScale, aPoint);

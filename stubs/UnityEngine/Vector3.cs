@@ -15,13 +15,10 @@ namespace UnityEngine
 
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 		public static Vector3 one => new Vector3(1f, 1f, 1f);
-		public static Vector3 up => new Vector3(0f, 1f, 0f);
-		public static Vector3 forward => new Vector3(0f, 0f, 1f);
-		public static Vector3 right => new Vector3(1f, 0f, 0f);
 
-		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+		float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
-		public Vector3 normalized
+		Vector3 normalized
 		{
 			get
 			{
@@ -38,9 +35,7 @@ namespace UnityEngine
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
-		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);

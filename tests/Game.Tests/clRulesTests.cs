@@ -518,7 +518,7 @@ public class clRulesTests : clTestScene
 		mFrames(1);
 		for (int i = 1; i <= aFrames + 20; i++)
 		{
-			Input.SetTouches(new Touch { position = new Vector2(aFrom + (aTo - aFrom) * Mathf.Min(1f, (float)i / aFrames), 512), phase = TouchPhase.Moved });
+			Input.SetTouches(new Touch { position = new Vector2(aFrom + (aTo - aFrom) * Math.Min(1f, (float)i / aFrames), 512), phase = TouchPhase.Moved });
 			mFrames(1);
 		}
 	}
