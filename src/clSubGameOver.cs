@@ -30,12 +30,10 @@ public class clSubGameOver : clSubMenu{
 
 	private int pTargetTokens;
 
+	// The menu music; the sound manager plays it only when music is on.
 	public static void PlayMusic()
 	{
-		if (clGameRefs.pSoundManager.mGetMusicCapabilities())
-		{
-			clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU);
-		}
+		clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU);
 	}
 
 	void Update()
