@@ -88,7 +88,7 @@ public class clPlayer
 
 	/// <summary>
 	/// A touch that begins at one screen point, moves to the other over N frames, and is released
-	/// over the next frame (N = 0: a tap, held for one frame).
+	/// over the next frame (N = 0: a tap, held for one frame); then a frame passes with no touch.
 	/// </summary>
 	public void mTouch(Vector2 aFrom, Vector2 aTo, int aFrames)
 	{
@@ -102,6 +102,7 @@ public class clPlayer
 		Input.SetTouches(new Touch { position = aTo, phase = TouchPhase.Ended });
 		mWait(1);
 		Input.SetTouches();
+		mWait(1);
 	}
 
 	/// <summary>The buttons on the screen: active, enabled, inside the menu camera's view.</summary>
@@ -130,6 +131,7 @@ public class clPlayer
 		GameObject lFader = GameObject.Find("ScreenFader");
 		SpriteRenderer lFade = lFader == null ? null : lFader.GetComponent<SpriteRenderer>();
 		if (lFade != null && lFade.enabled && lFade.color.a > 0) s.AppendFormat("white fade, alpha {0:F2}\n", lFade.color.a);
+		if (clGameRefs.pMainCamera != null && clGameRefs.pMainCamera.pScript.deathBackground.activeInHierarchy) s.Append("death background\n");
 
 		List<KeyValuePair<Vector2, string>> lItems = new List<KeyValuePair<Vector2, string>>();
 		foreach (TextMesh t in EngineHost.FindAll<TextMesh>())

@@ -40,6 +40,7 @@ public class clEnemyDispenser : MonoBehaviour
     public void StartPatternMode()
     {
         patternMode = true;
+        clEngine.scrollFactor = clLevelDefs.Levels[currentLevel].defaultScrollFactor;
     }
 
     public void StartTutorialMode()
@@ -61,6 +62,7 @@ public class clEnemyDispenser : MonoBehaviour
             {
                 levelElapsedTime = 0.0f;
                 currentLevel++;
+                clEngine.scrollFactor = clLevelDefs.Levels[currentLevel].defaultScrollFactor;
             }
         }
     }

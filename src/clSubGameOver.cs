@@ -63,6 +63,9 @@ public class clSubGameOver : clSubMenu{
 		pCounting = true;
 		txtTokens.text = oldStarCount.ToString();
 
+		// The death background stays behind this menu until the game is reset.
+		clGameRefs.pMainCamera.pScript.SetDeathBackgroundState(true);
+
 		// Spring Main Pivot
 		pMainPivot.SpringToShowingPosition();
 	}

@@ -72,7 +72,7 @@ public class clPlayerJobsTests : clTestScene
 		clEnemyBase lThing = null;
 		mWaitFor(aPlayer, () => (lThing = mAhead(aKind, 25)) != null, 600, aKind.Name + " on the road");
 		mSteerTo(aPlayer, lThing.transform.position.x);
-		mWaitFor(aPlayer, () => lThing.willDie || !lThing.isPlaced, 300, aKind.Name + " reached");
+		mWaitFor(aPlayer, () => lThing.willDie || !lThing.isPlaced, 600, aKind.Name + " reached");
 		return lThing;
 	}
 
@@ -82,7 +82,7 @@ public class clPlayerJobsTests : clTestScene
 		clEnemyBase lObstacle = null;
 		mWaitFor(aPlayer, () => (lObstacle = mAhead(typeof(clEnemyBase), 40)) != null, 900, "an obstacle");
 		mSteerTo(aPlayer, lObstacle.transform.position.x);
-		mWaitFor(aPlayer, () => Runner.willDie, 300, "the crash");
+		mWaitFor(aPlayer, () => Runner.willDie, 600, "the crash");
 		Assert.Contains("Crash", aPlayer.mScreen());
 		mWaitFor(aPlayer, () => Menu == 2, 200, "the game-over screen");
 		aPlayer.mWait(20);
@@ -223,12 +223,11 @@ public class clPlayerJobsTests : clTestScene
 		Assert.Equal(6.2f, Runner.transform.localPosition.x, 2);
 		Assert.Contains("Turn", p.mScreen());
 
-		// Each drag is a new touch: the finger is lifted for a frame between them.
-		p.mWait(1);
+		// Each drag is a new touch, even on the very next command: a drag back to the left that
+		// ends right of where the last one began still steers left.
 		p.mTouch(new Vector2(100, 200), new Vector2(700, 200), 60);
 		Assert.Equal(clJumper.cPLAYER_MAX_X, Runner.transform.localPosition.x);
-		p.mWait(1);
-		p.mTouch(new Vector2(700, 200), new Vector2(0, 200), 60);
+		p.mTouch(new Vector2(700, 200), new Vector2(200, 200), 60);
 		Assert.Equal(clJumper.cPLAYER_MIN_X, Runner.transform.localPosition.x);
 		mNoErrors();
 	}
@@ -272,12 +271,14 @@ public class clPlayerJobsTests : clTestScene
 		clSubGameOver lGameOver = (clSubGameOver)clMenuManager.GetInstance().subMenus[2];
 		Assert.Equal(new[] { lScore, lScore, lTokens }.Select(n => n.ToString()), new[] { lGameOver.txtScore.text, lGameOver.txtBest.text, lGameOver.txtTokens.text });
 		Assert.True(mShows(p, clLocStrings.cLST_SUB_GAME_OVER_TITLE[0]) && mShows(p, lScore.ToString()) && mShows(p, lTokens.ToString()));
+		Assert.Contains("death background", p.mScreen());
 
 		// Retry: a new run.
 		clEngine lOld = clGameRefs.pEngine.pScript;
 		mTap(p, "Retry", 0);
 		mWaitFor(p, () => Running && lOld == null, 150, "the new run");
 		Assert.Equal(-1, Menu);
+		Assert.DoesNotContain("death background", p.mScreen());
 		mRunIntoObstacle(p);
 		// Menu: the main menu.
 		mTap(p, "Menu", 0);

@@ -582,7 +582,7 @@ public class clRulesTests : clTestScene
 	// ------------------------------------------------------------ the run
 
 	[Fact]
-	public void Dispenser_TiersAndBatchLimits()
+	public void Dispenser_TiersSetSpeedAndBatchLimits()
 	{
 		UnityEngine.Random.InitState(11);
 		clPlayer p = mStartGame();
@@ -613,13 +613,16 @@ public class clRulesTests : clTestScene
 			return lNew;
 		};
 
-		// Tier 0 (maxEnemyCount 0) for its 6 s: coins only.
+		// Tier 0 (maxEnemyCount 0) for its 6 s: coins only, at its road speed.
+		Assert.Equal(clLevelDefs.Level0.defaultScrollFactor, clEngine.scrollFactor);
 		lAdvance(5.9f);
 		Assert.Empty(lBatch());
+		Assert.Equal(clLevelDefs.Level0.defaultScrollFactor, clEngine.scrollFactor);
 		Assert.True(d.waveIsCleared);
 
 		// Tier 1: a wave of 2, and no more while 2 (its maxEnemyCount) are out.
 		lAdvance(0.2f);
+		Assert.Equal(clLevelDefs.Level1.defaultScrollFactor, clEngine.scrollFactor);
 		Assert.Equal(2, lBatch().Count);
 		Assert.Empty(lBatch());
 		Assert.False(d.waveIsCleared);
@@ -640,6 +643,7 @@ public class clRulesTests : clTestScene
 
 		// Long past the last tier it stays there: waves of 3 on distinct lanes, up to its 8.
 		lAdvance(300f);
+		Assert.Equal(clLevelDefs.Levels[clLevelDefs.Levels.Length - 1].defaultScrollFactor, clEngine.scrollFactor);
 		List<clEnemyBase> lWave = lBatch();
 		Assert.Equal(3, lWave.Select(lLane).Distinct().Count());
 		Assert.Equal(3, lBatch().Count);
