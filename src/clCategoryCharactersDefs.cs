@@ -38,18 +38,6 @@ public class clCategoryCharactersDefs
 	
 	}
 	
-	/// <summary>
-	/// Static fields initialise in textual order, so this runs before the products array further
-	/// down has been assigned. Keep that in mind before moving either declaration.
-	/// </summary>
-	public static clShopDefs.stCategory cSHOP_CATEGORY_CHARACTERS_DEF = new clShopDefs.stCategory
-																					(	
-																						cSHOP_CATEGORY_CHARACTERS, // id
-																						"Characters", // name
-																						string.Empty, // sub name
-																						string.Empty, // fun description
-																						ref cSHOP_CATEGORY_CHARACTERS_PRODUCTS_DEF
-																					);
 	
 
 	/// <summary>
@@ -209,6 +197,19 @@ public class clCategoryCharactersDefs
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_SMG_DEF)
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_NO_ADS_DEF)
 	};
+
+	/// <summary>
+	/// Static fields initialise in textual order, so this must stay below the products array it
+	/// takes, or it would take a null array.
+	/// </summary>
+	public static clShopDefs.stCategory cSHOP_CATEGORY_CHARACTERS_DEF = new clShopDefs.stCategory
+																					(	
+																						cSHOP_CATEGORY_CHARACTERS, // id
+																						"Characters", // name
+																						string.Empty, // sub name
+																						string.Empty, // fun description
+																						ref cSHOP_CATEGORY_CHARACTERS_PRODUCTS_DEF
+																					);
 
 	
 }

@@ -21,18 +21,6 @@ public class clCategoryCoinsDefs
 	
 	}
 	
-	/// <summary>
-	/// Built before cSHOP_CATEGORY_COINS_PRODUCTS_DEF is assigned, because static initializers run
-	/// in textual order.
-	/// </summary>
-	public static clShopDefs.stCategory cSHOP_CATEGORY_COINS_DEF = new clShopDefs.stCategory
-																					(	
-																						cSHOP_CATEGORY_COINS, // id
-																						"Coins", // name
-																						string.Empty, // sub name
-																						string.Empty, // fun description
-																						ref cSHOP_CATEGORY_COINS_PRODUCTS_DEF
-																					);
 	
 
 	/// <summary>
@@ -107,6 +95,19 @@ public class clCategoryCoinsDefs
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_COINS_C_DEF)
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_COINS_D_DEF)
 	};
+
+	/// <summary>
+	/// Built after cSHOP_CATEGORY_COINS_PRODUCTS_DEF is assigned, because static initializers run
+	/// in textual order.
+	/// </summary>
+	public static clShopDefs.stCategory cSHOP_CATEGORY_COINS_DEF = new clShopDefs.stCategory
+																					(	
+																						cSHOP_CATEGORY_COINS, // id
+																						"Coins", // name
+																						string.Empty, // sub name
+																						string.Empty, // fun description
+																						ref cSHOP_CATEGORY_COINS_PRODUCTS_DEF
+																					);
 
 	
 }

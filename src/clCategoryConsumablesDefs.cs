@@ -50,18 +50,6 @@ public class clCategoryConsumablesDefs
 	
 	}
 	
-	/// <summary>
-	/// Constructed before the products array below is assigned, because static initializers run in
-	/// textual order.
-	/// </summary>
-	public static clShopDefs.stCategory cSHOP_CATEGORY_CONSUMABLES_DEF = new clShopDefs.stCategory
-																					(	
-																						cSHOP_CATEGORY_CONSUMABLES, // id
-																						"Consumables", // name
-																						"One time use only!", // sub name
-																						string.Empty, // fun description
-																						ref cSHOP_CATEGORY_CONSUMABLES_PRODUCTS_DEF
-																					);
 	
 	/// <summary>
 	/// Price covers the whole pack of amount units: 250 coins for 10 magnets is 25 coins each.
@@ -331,6 +319,19 @@ public class clCategoryConsumablesDefs
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_TOOLS_DEF)
 		,new clShopDefs.stProduct(ref cSHOP_PRODUCT_FOOD_DEF)
 	};
+
+	/// <summary>
+	/// Constructed after the products array above is assigned, because static initializers run in
+	/// textual order.
+	/// </summary>
+	public static clShopDefs.stCategory cSHOP_CATEGORY_CONSUMABLES_DEF = new clShopDefs.stCategory
+																					(	
+																						cSHOP_CATEGORY_CONSUMABLES, // id
+																						"Consumables", // name
+																						"One time use only!", // sub name
+																						string.Empty, // fun description
+																						ref cSHOP_CATEGORY_CONSUMABLES_PRODUCTS_DEF
+																					);
 
 	
 }

@@ -45,7 +45,8 @@ public class clEnemyDispenser : MonoBehaviour
 
     public void StartTutorialMode()
     {
-        // No batches here: the tutorial menu leads the run, and it shows no meters.
+        // Batches come as in the first tier, with no tiers after it; the tutorial menu leads the
+        // run, and it shows no meters.
         patternMode = false;
         clGameRefs.pMenuManager.pScript.RequestMenuIndex(3);
         maestro.HideMetersCounter();
@@ -72,7 +73,7 @@ public class clEnemyDispenser : MonoBehaviour
     /// </summary>
     public bool EvaluateNextPatternReadyToLoad()
     {
-        if (!patternMode || halted)
+        if (halted)
         {
             return false;
         }

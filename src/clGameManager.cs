@@ -210,6 +210,8 @@ public class clGameManager : MonoBehaviour {
         else
         {
             clGameRefs.pMenuManager.pScript.RequestClearMenu();
+            // A tutorial left through the pause menu leaves the flag set.
+            clEngine.tutorialModeActive = false;
         }
 
         pMainMenu = enMenuCtrl.FadeOut;

@@ -646,7 +646,8 @@ public class clJumper : MonoBehaviour
 
                 dyingElapsedTime += Time.deltaTime;
 
-                if (dyingElapsedTime > 0.5f)
+                // DEAD waits for the whole one-second arc, so the runner is back on the ground.
+                if (dyingElapsedTime > 1.0f)
                 {
                     RequestState(ePlayerState.DEAD);
                 }
@@ -845,11 +846,15 @@ public class clJumper : MonoBehaviour
 
 
     /// <summary>
-    /// This is not guarded by willDie or isInvincible, so a trip can still switch the state away
-    /// from DYING or EXPLOSION.
+    /// Guarded by willDie, so a trip cannot switch the state away from DYING or EXPLOSION.
     /// </summary>
     public void NotifyStaticCollision(Vector3 impactPoint)
     {
+        if (willDie)
+        {
+            return;
+        }
+
         isTripping = true;
         tripImpactPoint = impactPoint;
 

@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Each array is indexed by language, in the same order as cLST_COUNTRY. Some arrays have four
-/// entries, so indexing them with 4 would throw.
+/// Each array is indexed by language, in the same order as cLST_COUNTRY, with an entry for each
+/// language.
 /// </summary>
 public class clLocStrings : MonoBehaviour 
 {
 
 	public static string[] cLST_POPUP_MSG_NO_INTERNET =           { "no internet ?", 
+														        "no internet ?",
 														        "no internet ?",
 														        "no internet ?",
 														        "no internet ?"};
@@ -27,41 +28,43 @@ public class clLocStrings : MonoBehaviour
 
 
 
-	/// <summary>
-	/// This array has only four entries and no entry at index 4.
-	/// </summary>
 	public static string[] cLST_NEWSFEED_TITLE = 		{ "check out our\nother games", 
 														  "experimenta\nos nossos\noutros jogos!",
 														  "experimente\nos nossos\noutros jogos!",
-														  "Prueba nuestros\notros juegos"};
+														  "découvrez nos\nautres jeux !",
+														  "看看我们的\n其他游戏！"};
 	
 	
 	public static string[] cLST_NEWSFEED_BTN_GET_NOW = 	{ "get now!",
 														  "descarregar!",
 														  "download!",
-														  "descargar"};
+														  "télécharger !",
+														  "立即下载！"};
 	
 	public static string[] cLST_NEWSFEED_BTN_LATER = 	{ "later", 
 														  "mais tarde",
 														  "mais tarde",
-														  "ahora no"};
+														  "plus tard",
+														  "以后再说"};
 
 	/// <summary>
-	/// Four entries only. This string is appended after a score value in share text.
+	/// This string is appended after a score value in share text.
 	/// </summary>
 	public static string[] cLST_SHARE_ON_GAME_NAME = 	{ " in #CubeRoll! Can You Beat Me?! @examplestudio - http://link.example/CubeRoll", 
 														  " pontos no Across Infinity!", 
 														  " pontos no Across Infinity!", 
-														  " puntos en el Across Infinity!"};
+														  " points dans Across Infinity !",
+														  " 分，在Across Infinity中！"};
 	
 	/// <summary>
-	/// Four entries only. This string goes before the score in share text.
+	/// This string goes before the score in share text.
 	/// </summary>
 	public static string[] cLST_SHARE_CAN_YOU_BEAT_MY_SCORE = 
 														{ "I Just Scored  ", 
 														  "Consegues bater o meu recorde? ", 
 														  "Você consegue fazer mais pontos? ", 
-														  "Es capaz de superar mi puntuación? "};
+														  "Peux-tu battre mon score ? ",
+														  "你能超过我的分数吗？"};
 	
 	public static string[] cLST_SUB_OPTIONS_SETTINGS_TITLE = 
 														{ "settings", 

@@ -371,11 +371,8 @@ public class clMaestro : MonoBehaviour
 
     public static void RequestLoadNextEnemyBatch()
     {
-        // Requests are ignored in tutorial mode, so the tutorial road never spawns batches.
-        if (!clEngine.tutorialModeActive)
-        {
-            roadBlockSpawnFlag = true;
-        }
+        // Tutorial mode takes requests too: Init sets its target so a batch loads on every road block.
+        roadBlockSpawnFlag = true;
     }
 
 

@@ -156,9 +156,8 @@ public class clMainCamera : MonoBehaviour
 			pTransform.position = clGameRefs.pEngine.pScript.jumper.transform.position + Vector3.Lerp(new Vector3(0,cDEFAULT_POS.y,cDEFAULT_POS.z),new Vector3(0,cDEFAULT_POS.y +0.05f,cDEFAULT_POS.z),interpolator.currentIntepolationValue);
 			int dummyProcessResult = interpolator.process();
 			float offsetY = 0;
-			// Mixes a quaternion component with an angle in degrees, so this is not a true
-			// smoothing of the roll.
-			float tempZ = Mathf.Lerp(pTransform.localRotation.y,offsetX * 25,0.3f);
+			// Eases the roll from its current angle toward the target, 30% a frame.
+			float tempZ = Mathf.LerpAngle(pTransform.localRotation.eulerAngles.z,offsetX * 25,0.3f);
 			pTransform.localRotation = Quaternion.Euler(0,offsetY,tempZ);
 		}
 		if(controlledByPlayer && controlledPlayerWillDie)

@@ -53,8 +53,8 @@ public class clRoadBlock : MonoBehaviour {
 			float z = pos.z + clEngine.scrollFactor * clRoadManager.scrollSpeed * Time.deltaTime;
 			
 			// A block landing between 0 and 6 becomes the road ahead and the previous one becomes
-			// the current road.
-			if(z<6f && z > 0 )
+			// the current road, once, on the frame it lands.
+			if(z<6f && z > 0 && clRoadManager.roadIndexAheadOfPlayer != id)
 			{
 				clRoadManager.currentRoad = clRoadManager.roadIndexAheadOfPlayer;
 				clRoadManager.roadIndexAheadOfPlayer = id;

@@ -70,8 +70,8 @@ public class clSubOptions : clSubMenu{
 	}
 
 	/// <summary>
-	/// The sound button also runs the music handling at the end, so one press updates both the
-	/// sound and the music button colours and playback.
+	/// The sound button also refreshes the music button's colour at the end, and leaves the music
+	/// setting and playback alone.
 	/// </summary>
 	private void mChangeSoundSetting()
 	{
@@ -95,7 +95,7 @@ public class clSubOptions : clSubMenu{
 			clGameRefs.pSoundManager.mStopSound();
 		}
 
-		mChangeMusicSetting();
+		SetMusicState();
 
 	}
 

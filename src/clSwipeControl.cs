@@ -319,9 +319,9 @@ public class clSwipeControl : MonoBehaviour {
 			}
 		}
 		
-		// A screen pixel position is converted into cursor-local space. Only deltas between frames
-		// are used, so the constant offset cancels out.
-		touchPos =  cursor.transform.InverseTransformPoint(touchPos);
+		// A screen pixel position is converted into this control's local space, which the drag does
+		// not move. Only deltas between frames are used, so the constant offset cancels out.
+		touchPos =  transform.InverseTransformPoint(touchPos);
 			
 		if(isOn){
 			
@@ -350,11 +350,11 @@ public class clSwipeControl : MonoBehaviour {
 				}
 			}
 		}else{
+			// Only the control that held the grip lets it go, so an untouched one cannot clear it.
 			if(isRollOverStateOn){
 				isRollOverStateOn = false;
+				swipeControlHasGrip = false;
 			}
-
-			swipeControlHasGrip = false;
 		}
 		
 		if(cursorAutoControl){

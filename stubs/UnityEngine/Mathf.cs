@@ -7,6 +7,14 @@ namespace UnityEngine
 	{
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
+		// Degrees, the short way round.
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float d = (b - a) % 360f;
+			if (d > 180f) d -= 360f; else if (d < -180f) d += 360f;
+			return a + d * Clamp01(t);
+		}
+
 		public static float Abs(float f) => Math.Abs(f);
 
 		public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);

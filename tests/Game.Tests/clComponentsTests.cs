@@ -336,7 +336,7 @@ public class clComponentsTests : clTestScene
 	public void SwipeControl_DragsFlingsSpringsBackAtTheEndsTravelsSnapsAndHoldsTheInputLock()
 	{
 		UnityEngine.Random.InitState(1);
-		clSwipeControl lSwipe = null;
+		clSwipeControl lSwipe = null, lOther = null;
 		mBuild(() =>
 		{
 			EngineHost.DeclareLayer("SwipeControl");
@@ -347,6 +347,10 @@ public class clComponentsTests : clTestScene
 			lSwipe.blockSize = new Vector2(3, 3);
 			lSwipe.blockSpacing = new Vector2(1, 0);
 			for (int i = 0; i < 2; i++) lSwipe.blocks.Add(new GameObject("Block" + i).AddComponent<clSwipeControlBlock>());
+			// A second, untouched carousel below, updated after the first: it leaves the grip alone.
+			lOther = new GameObject("Other").AddComponent<clSwipeControl>();
+			lOther.transform.position = new Vector3(0, -4, 0);
+			lOther.blocks.Add(new GameObject("OtherBlock").AddComponent<clSwipeControlBlock>());
 		});
 		for (int i = 0; i < 4; i++) lSwipe.AppendBlock();
 		Assert.Equal(LayerMask.NameToLayer("SwipeControl"), lSwipe.gameObject.layer);
@@ -398,6 +402,7 @@ public class clComponentsTests : clTestScene
 		mHold(384, 384, 0, 1);
 		Assert.True(clSwipeControl.SwipeControlHasInputLock());
 		UnityEngine.Object.Destroy(lSwipe.gameObject);
+		UnityEngine.Object.Destroy(lOther.gameObject);
 		mFrames(1);
 		Input.SetTouches();
 		Assert.False(clSwipeControl.SwipeControlHasInputLock());

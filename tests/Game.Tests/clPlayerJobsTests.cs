@@ -76,13 +76,14 @@ public class clPlayerJobsTests : clTestScene
 		return lThing;
 	}
 
-	/// <summary>Waits for an obstacle, steers into it and waits for the game-over screen.</summary>
-	static void mRunIntoObstacle(clPlayer aPlayer)
+	/// <summary>Waits for an obstacle, steers into it (then runs aAfterCrash) and waits for the game-over screen.</summary>
+	static void mRunIntoObstacle(clPlayer aPlayer, Action aAfterCrash = null)
 	{
 		clEnemyBase lObstacle = null;
 		mWaitFor(aPlayer, () => (lObstacle = mAhead(typeof(clEnemyBase), 40)) != null, 900, "an obstacle");
 		mSteerTo(aPlayer, lObstacle.transform.position.x);
 		mWaitFor(aPlayer, () => Runner.willDie, 600, "the crash");
+		if (aAfterCrash != null) aAfterCrash();
 		Assert.Contains("Crash", aPlayer.mScreen());
 		mWaitFor(aPlayer, () => Menu == 2, 200, "the game-over screen");
 		aPlayer.mWait(20);
@@ -130,6 +131,8 @@ public class clPlayerJobsTests : clTestScene
 		p.mWait(60);
 		Assert.Equal(5f, Runner.transform.localPosition.x);
 		Assert.Equal(0, clGameData.pProperties.pScore);
+		// The road blocks bring batches in the tutorial too.
+		Assert.Contains(clGameRefs.pEngine.pScript.enemyFactory.enemyArray, e => e.isPlaced);
 
 		clEngine lTutorialEngine = clGameRefs.pEngine.pScript;
 		mTap(p, "Go", 0);
@@ -186,7 +189,7 @@ public class clPlayerJobsTests : clTestScene
 		int lStart = Time.frameCount;
 		clRoadBlock[] lBlocks = clRoadManager.GetInstance().roadBlocks;
 		float[] lZ = lBlocks.Select(b => b.transform.localPosition.z).ToArray();
-		bool lScrolled = false, lRecycled = false;
+		bool lScrolled = false, lRecycled = false, lRoadsApart = true;
 		int lFirstObstacle = -1;
 		HashSet<Type> lSeen = new HashSet<Type>();
 		for (int f = 0; f < 720 && !Runner.willDie; f++)
@@ -201,9 +204,11 @@ public class clPlayerJobsTests : clTestScene
 			}
 			foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray.Where(e => e.isPlaced)) lSeen.Add(e.GetType());
 			if (lFirstObstacle < 0 && lSeen.Contains(typeof(clEnemyBase))) lFirstObstacle = Time.frameCount;
+			// Once blocks have landed ahead, the current road is the one before the road ahead.
+			if (f > 300) lRoadsApart &= clRoadManager.currentRoad != clRoadManager.roadIndexAheadOfPlayer;
 		}
 
-		Assert.True(lScrolled && lRecycled);
+		Assert.True(lScrolled && lRecycled && lRoadsApart);
 		Assert.Equal(new HashSet<Type> { typeof(clEnemyBase), typeof(clCoin), typeof(clPowerUp) }, lSeen);
 		// Tier 0 lasts its first 6 s without obstacles; tier 1 brings them.
 		Assert.InRange(lFirstObstacle - lStart, (int)(clLevelDefs.Level0.difficultyLevelTimeToLive * 60) - 2, 720);
@@ -279,7 +284,8 @@ public class clPlayerJobsTests : clTestScene
 		mWaitFor(p, () => Running && lOld == null, 150, "the new run");
 		Assert.Equal(-1, Menu);
 		Assert.DoesNotContain("death background", p.mScreen());
-		mRunIntoObstacle(p);
+		// A trip on a static obstacle while dying does not keep the runner from dying.
+		mRunIntoObstacle(p, () => Runner.NotifyStaticCollision(Runner.transform.position));
 		// Menu: the main menu.
 		mTap(p, "Menu", 0);
 		mWaitFor(p, () => Menu == 0 && clGameRefs.pEngine == null, 120, "the main menu");
@@ -350,6 +356,18 @@ public class clPlayerJobsTests : clTestScene
 		p.mWait(20);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains(p.mButtons(), b => b.name == "Play");
+
+		// A tutorial left through the pause menu: the next Play is a normal run.
+		mTap(p, "Tutorial", 0);
+		mWaitFor(p, () => Running && Menu == 3, 150, "the tutorial");
+		clNotificationCenter.PostNotification(Runner, "NTF_PAUSE");
+		p.mWait(20);
+		mTap(p, "Menu", 0);
+		mWaitFor(p, () => Menu == 0 && clGameRefs.pEngine == null, 120, "the main menu");
+		p.mWait(20);
+		mTap(p, "Play", 0);
+		mWaitFor(p, () => Running, 150, "the run");
+		Assert.False(clEngine.tutorialModeActive);
 		mNoErrors();
 	}
 
@@ -364,16 +382,17 @@ public class clPlayerJobsTests : clTestScene
 		Assert.True(mShows(p, clLocStrings.cLST_SUB_OPTIONS_SETTINGS_TITLE[0]));
 		clSubOptions lOptions = (clSubOptions)clMenuManager.GetInstance().subMenus[1];
 
-		// The sound button switches the sound and, after it, the music; the music button the music alone.
+		// The sound button switches the sound alone; the music button the music alone.
 		mTap(p, "Sound", 1);
-		Assert.Equal(new[] { Color.gray, Color.gray }, new[] { lOptions.btnSfx.color, lOptions.btnMusic.color });
-		Assert.DoesNotContain("sound:", p.mScreen());
-		mTap(p, "Sound", 1);
-		Assert.Equal(new[] { Color.white, Color.white }, new[] { lOptions.btnSfx.color, lOptions.btnMusic.color });
-		Assert.Contains("sound: Click, " + clGameDefs.cMUSIC_NAME_MENU + " (loop)", p.mScreen());
+		Assert.Equal(new[] { Color.gray, Color.white }, new[] { lOptions.btnSfx.color, lOptions.btnMusic.color });
 		mTap(p, "Music", 1);
-		Assert.Equal(Color.gray, lOptions.btnMusic.color);
+		mTap(p, "Sound", 1);
+		Assert.Equal(new[] { Color.white, Color.gray }, new[] { lOptions.btnSfx.color, lOptions.btnMusic.color });
+		Assert.Contains("sound: Click", p.mScreen());
 		Assert.DoesNotContain(clGameDefs.cMUSIC_NAME_MENU, p.mScreen());
+		mTap(p, "Music", 1);
+		Assert.Equal(Color.white, lOptions.btnMusic.color);
+		Assert.Contains(clGameDefs.cMUSIC_NAME_MENU + " (loop)", p.mScreen());
 
 		mTap(p, "Quality", 1);
 		Assert.Equal(Color.gray, lOptions.btnQuality.color);
@@ -396,6 +415,13 @@ public class clPlayerJobsTests : clTestScene
 			}
 		}
 		Assert.Equal(2, pLog.Count(l => l.StartsWith("[store stand-in]")));
+
+		// Every text has an entry for each language: the last one gets the no-internet popup too.
+		Assert.All(typeof(clLocStrings).GetFields(), f => Assert.Equal(clLocStrings.cLST_COUNTRY.Length, ((Array)f.GetValue(null)).Length));
+		clGameData.pLocalization.pLanguageIdx = clLocStrings.cLST_COUNTRY.Length - 1;
+		mTap(p, "RestorePurchases");
+		Assert.True(mShows(p, clLocStrings.cLST_POPUP_MSG_NO_INTERNET[clGameData.pLocalization.pLanguageIdx]));
+		mTap(p, "ButtonA");
 
 		mTap(p, "Back");
 		Assert.Equal(0, Menu);

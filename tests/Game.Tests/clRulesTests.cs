@@ -60,6 +60,10 @@ public class clRulesTests : clTestScene
 		clProfileManager lProfile = mNewProfile();
 		clShop s = clGameRefs.pShop;
 
+		// Each category of the shop's definition holds its product table.
+		Assert.Equal(new[] { clCategoryConsumablesDefs.cSHOP_CATEGORY_CONSUMABLES_PRODUCTS_DEF, clCategoryCharactersDefs.cSHOP_CATEGORY_CHARACTERS_PRODUCTS_DEF, clCategoryCoinsDefs.cSHOP_CATEGORY_COINS_PRODUCTS_DEF },
+			new[] { clShopDefs.cSHOP_DEF.pConsumables.pProducts, clShopDefs.cSHOP_DEF.pCharacters.pProducts, clShopDefs.cSHOP_DEF.pCoins.pProducts });
+
 		// Decrements stop at 0; increments stop at 999.
 		Assert.Equal(2, s.mGetProductStock(cCONS, 9));
 		for (int i = 0; i < 3; i++) s.mDecProductStock(cCONS, 9);
@@ -577,6 +581,13 @@ public class clRulesTests : clTestScene
 		s.TravelToBlockIndex(3);
 		mFrames(120);
 		Assert.Equal(2, s.activeIndex);
+
+		// A max hint at or past the last block lets the cursor reach the last block.
+		s.hintMaxIndex = 9;
+		s.AppendBlock();
+		s.TravelToBlockIndex(4);
+		mFrames(120);
+		Assert.Equal(4, s.activeIndex);
 	}
 
 	// ------------------------------------------------------------ the run
