@@ -128,8 +128,6 @@ public class clCoin : clEnemyBase
     	if(willDie)
             return;
         
-        Vector3 dmgDir= Vector3.zero;
-        
         switch(damageSource){
             case 0:
             	GiveCollectorReward();

@@ -50,7 +50,6 @@ public class clGameManager : MonoBehaviour {
     /// </summary>
     void mDestroyTapdaq()
     {
-        GameObject  lObject = null;
     }
 
 

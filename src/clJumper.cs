@@ -287,8 +287,6 @@ public class clJumper : MonoBehaviour
         else //stil holds touch
         {
 
-            bool touchFingerPosReleased = false;
-
             if (hasInput)
             {
                 hadInputLastFrame = true;
@@ -296,7 +294,6 @@ public class clJumper : MonoBehaviour
             }
             else
             {
-                touchFingerPosReleased = true;
                 hadInputLastFrame = false;
                 touchDelta = Vector2.zero;
             }
@@ -899,11 +896,6 @@ public class clJumper : MonoBehaviour
     /// </summary>
     protected void mFireParticle(string aParticle, Vector3 aPosition, bool aLocal)
     {
-        bool hasFired = true;
-
-
-
-
         if (aParticle.Length > 0)
         {
             GameObject newParticle;
@@ -923,7 +915,7 @@ public class clJumper : MonoBehaviour
                 }
                 else
                 {
-                    if (aLocal == hasFired)
+                    if (aLocal)
                     {
                         newParticle.transform.parent = (thePlayer.transform);
                         newParticle.transform.localPosition = aPosition;

@@ -378,7 +378,7 @@ public class clMaestro : MonoBehaviour
 
 	public void LoadEnemyBatchOnRoadBlock()
 	{
-		bool runTheGauntlet = enemyDispenser.EvaluateNextPatternReadyToLoad();
+		enemyDispenser.EvaluateNextPatternReadyToLoad();
 	}
 
 

@@ -154,7 +154,7 @@ public class clMainCamera : MonoBehaviour
 			// The camera keeps the default offset from the jumper and bobs up 0.05 as the
 			// interpolator runs.
 			pTransform.position = clGameRefs.pEngine.pScript.jumper.transform.position + Vector3.Lerp(new Vector3(0,cDEFAULT_POS.y,cDEFAULT_POS.z),new Vector3(0,cDEFAULT_POS.y +0.05f,cDEFAULT_POS.z),interpolator.currentIntepolationValue);
-			int dummyProcessResult = interpolator.process();
+			interpolator.process();
 			float offsetY = 0;
 			// Eases the roll from its current angle toward the target, 30% a frame.
 			float tempZ = Mathf.LerpAngle(pTransform.localRotation.eulerAngles.z,offsetX * 25,0.3f);

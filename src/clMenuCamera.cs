@@ -57,11 +57,6 @@ public class clMenuCamera : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		
-		// The ratio and its derived value are not used after this; only mSetViewSize affects
-		// state.
-		float lAR = (pCamera.aspect / 0.7496617f);
-		lAR = (lAR - 1) * 2;
-
 		mSetViewSize();
 	}
 	

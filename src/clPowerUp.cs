@@ -169,7 +169,6 @@ public class clPowerUp : clEnemyBase
 		{
 			return;
 		}
-		Vector3 mRepelDir = Vector3.zero;
 		
 		switch (damageSource)
 			{

@@ -420,7 +420,7 @@ public class clSwipeControl : MonoBehaviour {
 				
 			} else{//if releasing
 				
-				Vector2 currentCursorPos = (Vector2) cursor.transform.localPosition;
+				Vector2 currentCursorPos = cursor.transform.localPosition;
 				
 				if(!verticalControl){
 					if (currentCursorPos.x > cursorMax) {
@@ -664,8 +664,6 @@ public class clSwipeControl : MonoBehaviour {
 	}
 	
 	public clSwipeControlBlock AppendCustomBlock(GameObject vGo){
-		int i = blocks.Count;
-		
 		if (vGo == null) {
 			Debug.Log("ERROR: Cannot add a null object to the swipe control!");	
 			return null;
