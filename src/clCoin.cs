@@ -122,14 +122,14 @@ public class clCoin : clEnemyBase
 	}
 
     /// <summary>
-    /// Only a damage source of 0 collects the coin. willDie makes a second hit do nothing.
+    /// Only the runner (PLANE_ID) as damage source collects the coin. willDie makes a second hit do nothing.
     /// </summary>
     public override void NotifyTakeDamage(float damageVal,int damageSource, int damageSourceId){
     	if(willDie)
             return;
         
         switch(damageSource){
-            case 0:
+            case clEnemyFactory.eEnemyTypeIDs.PLANE_ID:
             	GiveCollectorReward();
                 // Collection turns the collider off, so the coin cannot be hit again.
                 SetupKillWaitState();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Central game loop state machine. It moves INIT -&gt; START_GAME -&gt; IDLE, may detour through
-/// MANAGE and back to IDLE, and ends in DEAD once the maestro reports state 333.
+/// MANAGE and back to IDLE, and ends in DEAD once the maestro reports STATE_GAME_OVER.
 /// </summary>
 public class clEngine : MonoBehaviour
 {
@@ -312,8 +312,8 @@ public class clEngine : MonoBehaviour
                         if (elapsedTime >= .5f )
                         {
                             // The dispenser starts only after 0.5 s have passed and the maestro is
-                            // in state 0. Until then the engine stays in START_GAME.
-                            if (maestro.currentState == 0)
+                            // in STATE_IDLE. Until then the engine stays in START_GAME.
+                            if (maestro.currentState == clMaestro.STATE_IDLE)
                             {
                                 elapsedTime = 0;
 
@@ -347,7 +347,7 @@ public class clEngine : MonoBehaviour
 
                     // Game over is checked before the manage request, so a pending manage request
                     // is dropped once the run ends.
-                    if (maestro.currentState == 333)
+                    if (maestro.currentState == clMaestro.STATE_GAME_OVER)
                     {
                         //remove all objects when they are not needed
 

@@ -792,7 +792,7 @@ public class clJumper : MonoBehaviour
         clGameRefs.pSoundManager.mStopSound(clSoundManager.eSFXSounds.RUN);
 
 
-        mFireParticle("PlayerBloodExplosion", new Vector3(0, 1.5f, 0), true);
+        mFireParticle(clGameDefs.cPARTICLE_PLAYER_BLOOD_EXPLOSION, new Vector3(0, 1.5f, 0), true);
 
         RequestState(ePlayerState.DYING);
 
@@ -828,7 +828,7 @@ public class clJumper : MonoBehaviour
         
 
         
-        mFireParticle("PlayerBloodExplosion", new Vector3(0, 1.5f, 0), true);
+        mFireParticle(clGameDefs.cPARTICLE_PLAYER_BLOOD_EXPLOSION, new Vector3(0, 1.5f, 0), true);
 
 
 
@@ -899,7 +899,7 @@ public class clJumper : MonoBehaviour
         if (aParticle.Length > 0)
         {
             GameObject newParticle;
-            string path = "Particles/PAR_" + aParticle;
+            string path = clGameDefs.cPREFAB_PARTICLE_PATH + aParticle;
             newParticle = Instantiate(Resources.Load(path)) as GameObject;
 
             if (newParticle != null)

@@ -75,7 +75,7 @@ public class clMainCamera : MonoBehaviour
 	{
 		clGameData.pQuality= clGameData.enGameQuality.High;
 		
-		Application.targetFrameRate = 60;
+		Application.targetFrameRate = clGameDefs.cTARGET_FRAME_RATE;
 		
 		if (Application.platform == RuntimePlatform.Android)
 		{

@@ -45,15 +45,16 @@ public class clPlayfield : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Type 0 maps to the balls folder, 100 to the particles folder; any other value returns null.
+	/// cGAME_ELEMENT_BALL maps to the balls folder, cGAME_ELEMENT_PARTICLE to the particles folder;
+	/// any other value returns null.
 	/// </summary>
 	public Transform mGetParentFolder(int aType)
 	{
 		switch(aType)
 		{
-		case 0:
+		case clGameDefs.cGAME_ELEMENT_BALL:
 			return pFolder.pBalls;
-		case 100:
+		case clGameDefs.cGAME_ELEMENT_PARTICLE:
 			return pFolder.pParticles;
 		}
 		return null;

@@ -172,8 +172,8 @@ public class clPowerUp : clEnemyBase
 		
 		switch (damageSource)
 			{
-				// Source 0 collects the pickup; sources 1 and 2 do nothing.
-				case 0 :
+				// The runner (PLANE_ID) collects the pickup; sources 1 and 2 do nothing.
+				case clEnemyFactory.eEnemyTypeIDs.PLANE_ID :
 				{
 					GiveCollectorReward ();
 					SetupKillWaitState();

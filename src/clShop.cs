@@ -47,15 +47,15 @@ public class clShop
 		}
 		// setup defaults
 		// 3 free characters
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[3].pStock	= 1;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[6].pStock	= 1;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[0].pStock	= 1;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[clCategoryCharactersDefs.cSHOP_PRODUCT_PISTOL].pStock	= 1;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[clCategoryCharactersDefs.cSHOP_PRODUCT_SHOTGUN].pStock	= 1;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CHARACTERS].pProducts[clCategoryCharactersDefs.cSHOP_PRODUCT_ASSAULT_RIFLE_1].pStock	= 1;
 		// starting consumables
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[6].pStock	= 12;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[7].pStock	= 4;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[8].pStock	= 50;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[9].pStock	= 2;
-		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[11].pStock	= 2;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[clCategoryConsumablesDefs.cSHOP_PRODUCT_PISTOL_AMMO].pStock	= 12;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[clCategoryConsumablesDefs.cSHOP_PRODUCT_SHOTGUN_AMMO].pStock	= 4;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[clCategoryConsumablesDefs.cSHOP_PRODUCT_MACHINEGUN_AMMO].pStock	= 50;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[clCategoryConsumablesDefs.cSHOP_PRODUCT_GRENADES_AMMO].pStock	= 2;
+		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[clCategoryConsumablesDefs.cSHOP_PRODUCT_CROWBAR].pStock	= 2;
 		// Uses the category count as a product index, so it writes slot 12, which stays inside the
 		// 64-product range.
 		pShop.pCategories[clShopDefs.cSHOP_CATEGORY_CONSUMABLES].pProducts[cSHOP_CATEGORY_COUNT].pStock = 0;

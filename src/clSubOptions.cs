@@ -88,7 +88,7 @@ public class clSubOptions : clSubMenu{
 		// the speaker and the button colour always agree.
 		if(clGameRefs.pSoundManager.mGetSoundCapabilities())
 		{
-			clGameRefs.pSoundManager.mPlaySound(0);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
 		}
 		else
 		{
