@@ -132,16 +132,16 @@ public class clMaestro : MonoBehaviour
         nodesArray = new clNode[STEPS_COUNT * NODES_PER_STEP];
 
         //assemble the global array of nodes
-        int deathRowIdx = 0;
+        int worldIdx = 0;
         for (int a = 0; a < STEPS_COUNT; a++)
         {
             for (int b = 0; b < NODES_PER_STEP; b++)
             {
-                nodesArray[deathRowIdx] = stepsArray[a].nodeArray[b];
-                nodesArray[deathRowIdx].localId = b;
-                nodesArray[deathRowIdx].worldId = deathRowIdx;
+                nodesArray[worldIdx] = stepsArray[a].nodeArray[b];
+                nodesArray[worldIdx].localId = b;
+                nodesArray[worldIdx].worldId = worldIdx;
 
-                deathRowIdx++;
+                worldIdx++;
             }
         }
 

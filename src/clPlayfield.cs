@@ -33,14 +33,14 @@ public class clPlayfield : MonoBehaviour
 	{
 		// Destroy takes effect at the end of the frame, so removing children while looping over
 		// them does not upset the loop.
-		foreach (Transform colliders in this.pFolder.pBalls)
+		foreach (Transform ball in this.pFolder.pBalls)
 			{
-			Destroy(colliders.gameObject);
+			Destroy(ball.gameObject);
 			}
 		
-		foreach (Transform particles in this.pFolder.pParticles)
+		foreach (Transform particle in this.pFolder.pParticles)
 		{
-			Destroy(particles.gameObject);
+			Destroy(particle.gameObject);
 		}
 	}
 	

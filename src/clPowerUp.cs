@@ -96,11 +96,11 @@ public class clPowerUp : clEnemyBase
 
 	private void ActivatePowerupMesh()
 	{
-		for(int tt=0;tt<powerupMesh.Length;tt++)
+		for(int i=0;i<powerupMesh.Length;i++)
 		{
 			// Shows only the mesh whose index matches the type, so powerupMesh must hold one entry
 			// per type in type order.
-			powerupMesh[tt].SetActive (tt==powerupType);
+			powerupMesh[i].SetActive (i==powerupType);
 		}
 
 	}

@@ -23,11 +23,11 @@ public class clQualityManager : MonoBehaviour
 	public void SetQuality(bool high)
 	{
 		hiQuality = high;
-		for(int qq=0;qq<qualityObjects.Length;qq++)
+		for(int i=0;i<qualityObjects.Length;i++)
 		{
 			// Every listed object follows the quality flag, so high switches them all on and low
 			// switches them all off.
-			qualityObjects[qq].SetActive (high);
+			qualityObjects[i].SetActive (high);
 		}
 	}
 

@@ -19,18 +19,18 @@ public class clRandomStartActivation : MonoBehaviour {
 		case eActivationMode.ALL_RANDOM:
 		{
 			
-			for(int dd=0;dd<objectsToActivate.Length;dd++)
+			for(int i=0;i<objectsToActivate.Length;i++)
 			{
 				// Each object is on with a one in two chance, independent of the others.
-				objectsToActivate[dd].SetActive(Random.Range(0,2)==0);
+				objectsToActivate[i].SetActive(Random.Range(0,2)==0);
 			}
 		}break;
 		
 		case eActivationMode.JUST_ONE:
 		{
-				for(int dd=0;dd<objectsToActivate.Length;dd++)
+				for(int i=0;i<objectsToActivate.Length;i++)
 				{
-					objectsToActivate[dd].SetActive(false);
+					objectsToActivate[i].SetActive(false);
 				}
 			// Exactly one is left active; an empty array throws here.
 			objectsToActivate[Random.Range(0,objectsToActivate.Length)].SetActive(true);
