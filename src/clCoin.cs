@@ -122,7 +122,8 @@ public class clCoin : clEnemyBase
 	}
 
     /// <summary>
-    /// Only the runner (PLANE_ID) as damage source collects the coin. willDie makes a second hit do nothing.
+    /// Only the runner (PLANE_ID) as damage source collects the coin. willDie makes a second hit do
+    /// nothing.
     /// </summary>
     public override void NotifyTakeDamage(float damageVal,int damageSource, int damageSourceId){
     	if(willDie)
